@@ -68,7 +68,7 @@ public class FastCahier : MonoBehaviour
         UICalledManager.Instance.OpenUIID = -1;
         AndroidTouch.Instance.IsCanControol = true;
         FullScreenMaskManager.Instance.Hide();
-        GameData.Instance.FastTrackCashierIsTrue();
+        GameData.instance.FastTrackCashierIsTrue();
         UI_MainMenu.Instance.SetFastTrackCashierGoA();
         // The counter is raised before it is reported and saved, so each event sends the new
         // total.

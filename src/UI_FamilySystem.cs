@@ -292,6 +292,13 @@ public class UI_FamilySystem : MonoBehaviour
         ScattersMoney.transform.Find("Diamond").GetComponent<TextMeshPro>().text = a;
         Invoke("StopEff2", 2f);
     }
+    /// <summary>
+    /// Invoked by GetMoneyEffect2 two seconds on: gives the effect back to the pool.
+    /// </summary>
+    void StopEff2()
+    {
+        VipCarManager.Instance.Spawnpool.Despawn(ScattersMoney);
+    }
     public void GetTwoTimesProfit()
     {
         SDKManager.Instance.BirdSDK(6);
@@ -575,6 +582,13 @@ public class UI_FamilySystem : MonoBehaviour
         string a = showText;
         ScattersMoney.transform.Find("Diamond").GetComponent<TextMeshPro>().text = a;
         Invoke("StopEff", 2f);
+    }
+    /// <summary>
+    /// Invoked by GetMoneyEffect two seconds on: gives the effect back to the pool.
+    /// </summary>
+    void StopEff()
+    {
+        VipCarManager.Instance.Spawnpool.Despawn(ScattersMoney);
     }
     /// <summary>
     /// Pays one twelfth of the per-minute income with integer division. For example, 40 / 12 pays
