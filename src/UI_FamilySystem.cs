@@ -492,20 +492,20 @@ public class UI_FamilySystem : MonoBehaviour
 
     /// <summary>
     /// Must run before any charge or affordability check, since Update and ButtonState read the
-    /// cached cost fields.
+    /// cached cost fields. A maxed item shows 已满级 in place of a price.
     /// </summary>
     public void UpdateCost()
     {
         roleCost = Cost(GameData.instance.familySystemGrade[0]);
-        RoleCost.text = FormatChange.instance.NumberFormatChange(Cost(GameData.instance.familySystemGrade[0]).ToString()) ;
+        RoleCost.text = GameData.instance.familySystemGrade[0] == 6 ? "已满级" : FormatChange.instance.NumberFormatChange(Cost(GameData.instance.familySystemGrade[0]).ToString()) ;
         roomCost = Cost(GameData.instance.familySystemGrade[1]);
-        RoomCost.text = FormatChange.instance.NumberFormatChange(Cost(GameData.instance.familySystemGrade[1]).ToString()) ;
+        RoomCost.text = GameData.instance.familySystemGrade[1] == 6 ? "已满级" : FormatChange.instance.NumberFormatChange(Cost(GameData.instance.familySystemGrade[1]).ToString()) ;
         poolCost = Cost(GameData.instance.familySystemGrade[2]);
-        PoolCost.text = FormatChange.instance.NumberFormatChange(Cost(GameData.instance.familySystemGrade[2]).ToString()) ;
+        PoolCost.text = GameData.instance.familySystemGrade[2] == 6 ? "已满级" : FormatChange.instance.NumberFormatChange(Cost(GameData.instance.familySystemGrade[2]).ToString()) ;
         carCost = Cost(GameData.instance.familySystemGrade[3]);
-        CarCost.text = FormatChange.instance.NumberFormatChange(Cost(GameData.instance.familySystemGrade[3]).ToString()) ;
+        CarCost.text = GameData.instance.familySystemGrade[3] == 6 ? "已满级" : FormatChange.instance.NumberFormatChange(Cost(GameData.instance.familySystemGrade[3]).ToString()) ;
         greenCost = Cost(GameData.instance.familySystemGrade[4]);
-        GreenCost.text = FormatChange.instance.NumberFormatChange(Cost(GameData.instance.familySystemGrade[4]).ToString());
+        GreenCost.text = GameData.instance.familySystemGrade[4] == 6 ? "已满级" : FormatChange.instance.NumberFormatChange(Cost(GameData.instance.familySystemGrade[4]).ToString());
     }
     public void CloseShop()
     {
