@@ -288,8 +288,7 @@ public class UI_FamilySystem : MonoBehaviour
         ScattersMoney.position = Camera.main.ScreenToWorldPoint(new Vector3(Screen.width / 2, Screen.height / 2, 0));
         ScattersMoney.eulerAngles = new Vector3(135, -45, 0);
         ScattersMoney.transform.Find("ScattersDiamond").GetComponent<ParticleSystem>().Play();
-        string a = showText;
-        ScattersMoney.transform.Find("Diamond").GetComponent<TextMeshPro>().text = a;
+        ScattersMoney.transform.Find("Diamond").GetComponent<TextMeshPro>().text = showText;
         Invoke("StopEff2", 2f);
     }
     /// <summary>
@@ -579,8 +578,7 @@ public class UI_FamilySystem : MonoBehaviour
         ScattersMoney.position = Camera.main.ScreenToWorldPoint(new Vector3(Screen.width / 2, Screen.height / 2, 0));
         ScattersMoney.eulerAngles = new Vector3(135, -45, 0);
         ScattersMoney.transform.Find("ScattersDiamond").GetComponent<ParticleSystem>().Play();
-        string a = showText;
-        ScattersMoney.transform.Find("Diamond").GetComponent<TextMeshPro>().text = a;
+        ScattersMoney.transform.Find("Diamond").GetComponent<TextMeshPro>().text = showText;
         Invoke("StopEff", 2f);
     }
     /// <summary>
