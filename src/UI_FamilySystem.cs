@@ -262,7 +262,7 @@ public class UI_FamilySystem : MonoBehaviour
         DiamondText.text = UI_ProfitBanner.instance.diamondText.text;
         // Splits the remaining seconds into minutes and seconds, so 125 is shown as 02分05秒.
         int min = (int)(GameData.instance.time / 60f);
-        int second = (int)(GameData.instance.time - min * 60);
+        int second = GameData.instance.time - min * 60;
         DurationTime.text = string.Format("{0:D2}分{1:D2}秒", min, second);
     }
     /// <summary>
@@ -595,7 +595,7 @@ public class UI_FamilySystem : MonoBehaviour
     public void ClickAddDiamond()
     {
         Sound.Instance.PlayAudioByName("10");
-        GameData.instance.AddDiamond(int.Parse((profitPerMin / 12).ToString()));
+        GameData.instance.AddDiamond(profitPerMin / 12);
         canClick.gameObject.SetActive(false);
         canNotClick.gameObject.SetActive(true);
         // Restarts the wait at 3600 seconds and saves it. The countdown coroutine is not restarted
