@@ -73,7 +73,7 @@ public class FastCahier : MonoBehaviour
         // The counter is raised before it is reported and saved, so each event sends the new
         // total.
         GameData.instance.UmengFastCashierNum++;
-        SDKManager.Instance.UmengEventSDK(2 + "", GameData.instance.UmengFastCashierNum.ToString());
+        SDKManager.Instance.UmengEventSDK("2", GameData.instance.UmengFastCashierNum.ToString());
         GameData.instance.writeUmengTimes();
         Destroy(gameObject);
     }
